@@ -41,6 +41,7 @@ namespace BradeVel.Drivers.YOK_LETH
 			TcpMode = PortLANControl.enMode.modeTCPIP_ACT;
 
 			Button DefaultBtn = (Button)ControlGet("bnDefault");
+			DefaultBtn.Click += new System.EventHandler(this.bnDefault_Click);
 			Size ParentSize = Size;
 
 			// Pins the default button to the bottom-right corner; a 400x300 control and a 75x23
