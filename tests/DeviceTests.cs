@@ -5,18 +5,8 @@ using BradeVel.BaseClasses.EditDriver;
 namespace BradeVel.Drivers.YOK_LETH.Tests
 {
 	[TestFixture]
-	public class DeviceTests
+	public class DeviceTests : DriverTests
 	{
-		DriverProperty driver;
-		DriverAPI api;
-
-		[SetUp]
-		public void MakeDriver()
-		{
-			driver = new DriverProperty();
-			api = driver.DriverAPIs(1);
-		}
-
 		// Makes the group's panel as the editor's device dialog does.
 		DeviceControl Open(string group)
 		{

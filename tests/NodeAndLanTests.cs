@@ -9,17 +9,13 @@ using BradeVel.BaseClasses.EditDriver;
 namespace BradeVel.Drivers.YOK_LETH.Tests
 {
 	[TestFixture]
-	public class NodeAndLanTests
+	public class NodeAndLanTests : DriverTests
 	{
-		DriverProperty driver;
-		DriverAPI api;
 		Form form;
 
 		[SetUp]
-		public void MakeDriver()
+		public void MakeForm()
 		{
-			driver = new DriverProperty();
-			api = driver.DriverAPIs(1);
 			form = new Form();
 		}
 
