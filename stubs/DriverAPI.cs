@@ -16,7 +16,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			0, 1, 2, 3, 4, 5, 6, 96, 97, 99, 100, 101, 102, 103, 104,
 			105, 106, 107, 108, 109, 110, 128, 129, 130, 131, 132, 136, 224, 226 };
 
-		private Hashtable m_Settings = new Hashtable();
+		private Hashtable m_Settings;
 		private Hashtable m_Defaults = new Hashtable();
 		/// <summary>Stands between an address and its bit number; set by DeviceControl.SetSeparator.</summary>
 		internal string Separator;
@@ -24,7 +24,7 @@ namespace BradeVel.BaseClasses.EditDriver
 		public DriverAPI(string defaultsFile)
 		{
 			Read(defaultsFile, m_Defaults);
-			Read(defaultsFile, m_Settings);
+			m_Settings = (Hashtable)m_Defaults.Clone();
 		}
 
 		/// <summary>A key never set reads as null.</summary>
