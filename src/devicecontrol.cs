@@ -453,11 +453,12 @@ namespace BradeVel.Drivers.YOK_LETH
 			textBox1.Text=nCpuNo.Value.ToString();
 		}
 		/// <summary>
-		/// Only the first character is tested, so any text starting with a digit passes.
+		/// Passes text that starts with a digit and reads as a whole number.
 		/// </summary>
 		private bool nCpuNo_Check(string stCpuNo)
 		{
 			bool flag = false;
+			int NoWk;
 			string[] stCtrl = {"0","1","2","3","4","5","6","7","8","9", null};
 			for(int i = 0; stCtrl[i] != null; i++)
 			{
@@ -465,7 +466,7 @@ namespace BradeVel.Drivers.YOK_LETH
 				if(flag == true)
 					break;
 			}
-			return flag;
+			return flag && int.TryParse(stCpuNo, out NoWk);
 		}
 	}
 }

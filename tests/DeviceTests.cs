@@ -118,7 +118,7 @@ namespace BradeVel.Drivers.YOK_LETH.Tests
 			Assert.AreEqual(uint.MaxValue, panel.DoDataExchange(true));
 			Assert.AreEqual("1D1", api["dev,address"]);
 			panel.ControlGet("EditAddress").Text = "5";
-			foreach (string cpu in new string[] { "5", "", "x" })
+			foreach (string cpu in new string[] { "5", "", "x", "1a", "99999999999" })
 			{
 				panel.ControlGet("textBox1").Text = cpu;
 				Assert.AreEqual(uint.MaxValue, panel.DoDataExchange(true), "CPU " + cpu);
