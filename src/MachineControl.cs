@@ -79,7 +79,7 @@ namespace BradeVel.Drivers.YOK_LETH
             this.Default.Text = manager.GetString("Default.Text");
             this.Default.TextAlign = (ContentAlignment) manager.GetObject("Default.TextAlign");
             this.Default.Visible = (bool) manager.GetObject("Default.Visible");
-            this.Default.Click += new EventHandler(this.Default_Click_1);
+            this.Default.Click += new EventHandler(this.Default_Click);
             this.lIPAddress.AccessibleDescription = manager.GetString("lIPAddress.AccessibleDescription");
             this.lIPAddress.AccessibleName = manager.GetString("lIPAddress.AccessibleName");
             this.lIPAddress.Anchor = (AnchorStyles) manager.GetObject("lIPAddress.Anchor");
@@ -189,10 +189,8 @@ namespace BradeVel.Drivers.YOK_LETH
             this.udPort.Font = (Font) manager.GetObject("udPort.Font");
             this.udPort.ImeMode = (ImeMode) manager.GetObject("udPort.ImeMode");
             this.udPort.Location = (Point) manager.GetObject("udPort.Location");
-            int[] bits = new int[] { 0x3003, 0, 0, 0 };
-            this.udPort.Maximum = new decimal(bits);
-            bits = new int[] { 0x3001, 0, 0, 0 };
-            this.udPort.Minimum = new decimal(bits);
+            this.udPort.Maximum = new decimal(new int[] { 12291, 0, 0, 0 });
+            this.udPort.Minimum = new decimal(new int[] { 12289, 0, 0, 0 });
             this.udPort.Name = "udPort";
             this.udPort.RightToLeft = (RightToLeft) manager.GetObject("udPort.RightToLeft");
             this.udPort.Size = (Size) manager.GetObject("udPort.Size");
@@ -200,8 +198,7 @@ namespace BradeVel.Drivers.YOK_LETH
             this.udPort.TextAlign = (HorizontalAlignment) manager.GetObject("udPort.TextAlign");
             this.udPort.ThousandsSeparator = (bool) manager.GetObject("udPort.ThousandsSeparator");
             this.udPort.UpDownAlign = (LeftRightAlignment) manager.GetObject("udPort.UpDownAlign");
-            bits = new int[] { 0x3001, 0, 0, 0 };
-            this.udPort.Value = new decimal(bits);
+            this.udPort.Value = new decimal(new int[] { 12289, 0, 0, 0 });
             this.udPort.Visible = (bool) manager.GetObject("udPort.Visible");
             this.udPort.KeyPress += new KeyPressEventHandler(this.udPort_KeyPress);
             this.udPort.ValueChanged += new EventHandler(this.udPort_ValueChanged);
@@ -247,94 +244,94 @@ namespace BradeVel.Drivers.YOK_LETH
             base.ResumeLayout(false);
         }
 
-        private bool IsIPAddressString(string strNumUD)
+        private bool IsIPAddressString(string strCtrlName)
         {
-            TextBox ctrl = (TextBox) base.ControlGet(strNumUD);
-            int num = 0;
+            TextBox ctrl = (TextBox) base.ControlGet(strCtrlName);
+            int parts = 0;
             int startIndex = 0;
-            string str = "";
+            string address = "";
             while (true)
             {
-                int num2 = ctrl.Text.IndexOf('.', startIndex);
+                int end = ctrl.Text.IndexOf('.', startIndex);
                 // After the third dot the last group runs to the end of the text.
-                if ((num >= 3) && (num2 < 0))
+                if ((parts >= 3) && (end < 0))
                 {
-                    num2 = ctrl.Text.Length;
+                    end = ctrl.Text.Length;
                 }
                 // A missing dot before the fourth group fails here. An empty group fails at the
                 // length check below.
-                if (num2 < startIndex)
+                if (end < startIndex)
                 {
                     return false;
                 }
                 // Leading zeros are dropped but the last digit is kept, so "000" stays "0".
-                while ((startIndex < (num2 - 1)) && (ctrl.Text[startIndex] == '0'))
+                while ((startIndex < (end - 1)) && (ctrl.Text[startIndex] == '0'))
                 {
                     startIndex++;
                 }
-                string str2 = ctrl.Text.Substring(startIndex, num2 - startIndex);
-                startIndex = num2 + 1;
-                if ((str2.Length > 3) || (str2.Length <= 0))
+                string part = ctrl.Text.Substring(startIndex, end - startIndex);
+                startIndex = end + 1;
+                if ((part.Length > 3) || (part.Length <= 0))
                 {
                     return false;
                 }
-                int str3 = 0;
+                int octet = 0;
                 try
                 {
-                    str3 = int.Parse(str2);
+                    octet = int.Parse(part);
                 }
                 catch (Exception)
                 {
                     return false;
                 }
-                if ((str3 < 0) || (str3 > 0xff))
+                if ((octet < 0) || (octet > byte.MaxValue))
                 {
                     return false;
                 }
-                str = str + str3.ToString("000");
-                if (++num >= 4)
+                address = address + octet.ToString("000");
+                if (++parts >= 4)
                 {
                     break;
                 }
-                str = str + ".";
+                address = address + ".";
             }
-            ctrl.Text = str;
+            ctrl.Text = address;
             return true;
         }
 
         public override uint DoDataExchange(bool bSave)
         {
-            uint num;
-            uint num2 = 0;
-            bool flag = false;
-            string s = this.udPort.Maximum.ToString();
+            uint port;
+            uint result = 0;
+            bool badPort = false;
+            string maximum = this.udPort.Maximum.ToString();
             // Text longer than Maximum's digits cannot match either end, and this also keeps
             // uint.Parse from overflowing.
-            if (this.udPort.Text.Length > s.Length)
+            if (this.udPort.Text.Length > maximum.Length)
             {
-                flag = true;
+                badPort = true;
             }
             else
             {
                 try
                 {
-                    num = uint.Parse(this.udPort.Text);
-                    if ((num != this.udPort.Minimum) && (num != this.udPort.Maximum))
+                    port = uint.Parse(this.udPort.Text);
+                    if ((port != this.udPort.Minimum) && (port != this.udPort.Maximum))
                     {
-                        flag = true;
+                        badPort = true;
                     }
                 }
                 catch (Exception)
                 {
-                    flag = true;
+                    badPort = true;
                 }
             }
             // An invalid port is put back to the last good value before the exchange, so that
             // value is what gets saved. 0xffff is returned only when saving.
-            if (flag)
+            if (badPort)
             {
                 this.udPort.Text = this.iPortNo.ToString();
-                num2 = 0xffff;
+                result = 0xffff;
             }
             // Both radios share one key: "0" means binary, "1" means text.
             base.DDX_Radio(bSave, this.rBinary, string.Format("[node],{0}", this.DefDataFrom), "0");
@@ -343,14 +340,14 @@ namespace BradeVel.Drivers.YOK_LETH
             base.DDX_Text(bSave, this.udPort, string.Format("[node],{0}", this.DefPortNo));
             // Kept as the fallback for the validation paths.
             this.iPortNo = (int) this.udPort.Value;
-            if (bSave && (num2 != 0))
+            if (bSave && (result != 0))
             {
-                return num2;
+                return result;
             }
             return 0;
         }
 
-        private void Default_Click_1(object sender, EventArgs e)
+        private void Default_Click(object sender, EventArgs e)
         {
             this.SetDefaultValue(true);
         }
@@ -387,10 +384,10 @@ namespace BradeVel.Drivers.YOK_LETH
             }
             else
             {
-                uint num = (uint) this.udPort.Maximum;
+                uint shownPort = (uint) this.udPort.Maximum;
                 try
                 {
-                    num = uint.Parse(this.udPort.Text);
+                    shownPort = uint.Parse(this.udPort.Text);
                 }
                 catch (Exception)
                 {
@@ -399,11 +396,11 @@ namespace BradeVel.Drivers.YOK_LETH
                 }
                 // Compares the shown text with the new Value. Moving up jumps to Maximum and
                 // moving down jumps to Minimum, so only the two ends are reachable.
-                if (((this.udPort.Minimum <= num) && (num < this.udPort.Maximum)) && (num < this.udPort.Value))
+                if (((this.udPort.Minimum <= shownPort) && (shownPort < this.udPort.Maximum)) && (shownPort < this.udPort.Value))
                 {
                     this.udPort.Value = this.udPort.Maximum;
                 }
-                else if (((this.udPort.Minimum < num) && (num <= this.udPort.Maximum)) && (num > this.udPort.Value))
+                else if (((this.udPort.Minimum < shownPort) && (shownPort <= this.udPort.Maximum)) && (shownPort > this.udPort.Value))
                 {
                     this.udPort.Value = this.udPort.Minimum;
                 }
@@ -419,26 +416,26 @@ namespace BradeVel.Drivers.YOK_LETH
             {
                 return base.EventLeaveSpin(sender);
             }
-            bool flag = false;
+            bool outOfRange = false;
             Control control = sender as Control;
             try
             {
-                decimal num = decimal.Parse(control.Text);
-                if ((num != this.udPort.Minimum) && (num != this.udPort.Maximum))
+                decimal port = decimal.Parse(control.Text);
+                if ((port != this.udPort.Minimum) && (port != this.udPort.Maximum))
                 {
-                    flag = true;
+                    outOfRange = true;
                 }
             }
             catch
             {
-                flag = true;
+                outOfRange = true;
             }
-            if (flag)
+            if (outOfRange)
             {
                 try
                 {
-                    string str = this.udPort.Minimum.ToString() + ", " + this.udPort.Maximum.ToString();
-                    base.ShowRangeError(str);
+                    string range = this.udPort.Minimum.ToString() + ", " + this.udPort.Maximum.ToString();
+                    base.ShowRangeError(range);
                 }
                 catch
                 {
@@ -450,7 +447,7 @@ namespace BradeVel.Drivers.YOK_LETH
                     base.DDX_Text(false, control, base.m_Event[sender].ToString());
                 }
             }
-            return !flag;
+            return !outOfRange;
         }
     }
 }
