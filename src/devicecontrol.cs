@@ -48,11 +48,10 @@ namespace BradeVel.Drivers.YOK_LETH
 
 			int sx;
 			int sy;
-			// Narrows the address box by the spinner's width to make room for it; Size takes width
-			// first, so sy is the width.
-			sx = EditAddress.Size.Height;
-			sy = (EditAddress.Size.Width - nCpuNo.Size.Width);
-			EditAddress.Size = new System.Drawing.Size( sy, sx );
+			// Narrows the address box by the spinner's width to make room for it.
+			sy = EditAddress.Size.Height;
+			sx = (EditAddress.Size.Width - nCpuNo.Size.Width);
+			EditAddress.Size = new System.Drawing.Size( sx, sy );
 			
 			// Editのタブオーダーを最後に持ってくる
 			string[] ctrllist = {"BtnBack","BtnA","BtnB","BtnC","BtnD","BtnE","BtnF","BtnClr",
@@ -324,8 +323,7 @@ namespace BradeVel.Drivers.YOK_LETH
 			// uint.MaxValue signals failure to the caller and 0 success; an empty table means
 			// ControlInitialize has not filled it yet.
 			if (m_Tbl.Count == 0) return uint.MaxValue;
-			object obj = m_api["dev,model"];
-			UInt16 Model = Convert.ToUInt16(obj);
+			UInt16 Model = Convert.ToUInt16(m_api["dev,model"]);
 
 			if ((nCpuNo_Check(textBox1.Text)==false)||(textBox1.Text=="")){
 				textBox1.Focus();
@@ -400,7 +398,7 @@ namespace BradeVel.Drivers.YOK_LETH
 						EditAddress.Text = tmp.Substring(stDevice.Length+nFind);
 						// The item stores the CPU number one lower than the spinner shows, so byte
 						// 1 shows as CPU 2.
-						nCpuNo.Value = (int)cpuNo+1;
+						nCpuNo.Value = cpuNo+1;
 						return 0;
 					}
 				}
@@ -420,7 +418,7 @@ namespace BradeVel.Drivers.YOK_LETH
 				// Falls back to the model's default address when the stored one does not parse or
 				// its code is not in m_Tbl.
 				m_api.GetDefaultAddress(Model, bType, out item2);
-				uint dwRetVal2 = m_api.DeviceItemToString(Model, item2, out tmp, isBitDevice);
+				m_api.DeviceItemToString(Model, item2, out tmp, isBitDevice);
 				m_api["dev,address"] = tmp;
 				// Loads again from the default just stored in "dev,address".
 				return DoDataExchange(bSave);
